@@ -47,7 +47,7 @@ namespace FileComparer.Test
             return listView.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
 
-        private string[] SavedFiles(string savePath)
+        private static string[] SavedFiles(string savePath)
         {
             return Directory.GetFiles(savePath, "*", SearchOption.AllDirectories)
                 .Select(f => f.Substring(savePath.Length + 1).Replace('\\', '/')).OrderBy(f => f, StringComparer.Ordinal).ToArray();
