@@ -53,6 +53,12 @@ namespace FileComparer.Test
                 .Select(f => f.Substring(savePath.Length + 1).Replace('\\', '/')).OrderBy(f => f, StringComparer.Ordinal).ToArray();
         }
 
+        private void WriteFolderWithSubAndFile()
+        {
+            Write("sub/b.txt", "b");
+            Write("a.txt", "abc");
+        }
+
         private static readonly string[][] Panes =
         {
             new[] { "txtOldPath", "listViewOldFiles", "btnOldBack" },
@@ -62,8 +68,7 @@ namespace FileComparer.Test
         [TestMethod(), Timeout(30000)]
         public void StartAndListFolder()
         {
-            Write("sub/b.txt", "b");
-            Write("a.txt", "abc");
+            WriteFolderWithSubAndFile();
             using (var form = new FileComparerForm())
             {
                 foreach (var pane in Panes)
@@ -85,8 +90,7 @@ namespace FileComparer.Test
         [TestMethod(), Timeout(30000)]
         public void OpenFolderByDoubleClick()
         {
-            Write("sub/b.txt", "b");
-            Write("a.txt", "abc");
+            WriteFolderWithSubAndFile();
             var sub = Path.Combine(root, "sub");
             using (var form = new FileComparerForm())
             {
@@ -115,8 +119,7 @@ namespace FileComparer.Test
         [TestMethod(), Timeout(30000)]
         public void UpOneLevelByBackButton()
         {
-            Write("sub/b.txt", "b");
-            Write("a.txt", "abc");
+            WriteFolderWithSubAndFile();
             var backslashRoot = root.Replace('/', '\\');
             using (var form = new FileComparerForm())
             {
