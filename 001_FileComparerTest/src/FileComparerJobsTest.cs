@@ -157,11 +157,16 @@ namespace FileComparer.Test
         {
             WriteOldAndNewTrees();
             var save = Path.Combine(root, "save");
-            new FileComparerLogic().GetUpdateFolder(new Parameter(new DirectoryInfo(Path.Combine(root, "old")), new DirectoryInfo(Path.Combine(root, "new")),
-                save, new DirectoryInfoComparer(), new FileInfoComparer()));
-
-            CollectionAssert.AreEqual(new[] { "added-dir/inner.txt", "added.txt", "changed.txt", "common/c.txt" }, SavedFiles(save));
+            var parameter = new Parameter(new DirectoryInfo(Path.Combine(root, "old")), new DirectoryInfo(Path.Combine(root, "new")),
+                save, new DirectoryInfoComparer(), new FileInfoComparer());
+            new FileComparerLogic().GetUpdateFolder(parameter);
             Assert.AreEqual("abd", System.IO.File.ReadAllText(Path.Combine(save, "changed.txt")));
+
+            // A second export into the same save folder overwrites the earlier output.
+            Write("new/changed.txt", "abe");
+            new FileComparerLogic().GetUpdateFolder(parameter);
+            CollectionAssert.AreEqual(new[] { "added-dir/inner.txt", "added.txt", "changed.txt", "common/c.txt" }, SavedFiles(save));
+            Assert.AreEqual("abe", System.IO.File.ReadAllText(Path.Combine(save, "changed.txt")));
         }
 
         [TestMethod()]
@@ -169,8 +174,10 @@ namespace FileComparer.Test
         {
             WriteOldAndNewTrees();
             var save = Path.Combine(root, "save");
-            new FileComparerLogic().GetDeleteFolder(new Parameter(new DirectoryInfo(Path.Combine(root, "old")), new DirectoryInfo(Path.Combine(root, "new")),
-                save, new DirectoryInfoComparer(), new FileInfoComparer(true)));
+            var parameter = new Parameter(new DirectoryInfo(Path.Combine(root, "old")), new DirectoryInfo(Path.Combine(root, "new")),
+                save, new DirectoryInfoComparer(), new FileInfoComparer(true));
+            new FileComparerLogic().GetDeleteFolder(parameter);
+            new FileComparerLogic().GetDeleteFolder(parameter);
 
             CollectionAssert.AreEqual(new[] { "gone/g.txt", "only-old.txt" }, SavedFiles(save));
         }

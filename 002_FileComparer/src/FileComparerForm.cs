@@ -320,7 +320,7 @@ namespace FileComparer
         }
 
         /// <summary>
-        /// Cuts at the last backslash: "C:\a\b" gives "C:\a", and "C:\a" gives "C:". Without a
+        /// Cuts at the last backslash: "C:\a\b" gives "C:\a"; "C:\a" and "C:\" give "C:\". Without a
         /// backslash, or with one only at the start, it returns empty and the Back buttons do
         /// nothing. A trailing backslash only strips itself, so "C:\a\" gives "C:\a".
         /// </summary>
@@ -329,7 +329,7 @@ namespace FileComparer
             int index = path.LastIndexOf('\\');
             if (index > 0)
             {
-                return path.Substring(0, index);
+                return path.Substring(0, path[index - 1] == ':' ? index + 1 : index);
             }
             return string.Empty;
         }

@@ -68,9 +68,9 @@ namespace FileComparer.Logic
                 {
                     dir.Create();
                 }
-                // CopyTo here does not overwrite, so it throws if a file of that name already
-                // exists in the save folder.
-                item.CopyTo(parameter.SavePath + "\\" + item.Name);
+                // CopyTo overwrites, as CopyDirectory does, so an export can run again into the
+                // same save folder.
+                item.CopyTo(parameter.SavePath + "\\" + item.Name, true);
             });
 
             // Folders present on both sides are compared recursively, with the save path extended
@@ -136,7 +136,7 @@ namespace FileComparer.Logic
                 {
                     dir.Create();
                 }
-                item.CopyTo(parameter.SavePath + "\\" + item.Name);
+                item.CopyTo(parameter.SavePath + "\\" + item.Name, true);
             });
 
             var items = oldDir.Intersect(newDir, parameter.DirComparer);
