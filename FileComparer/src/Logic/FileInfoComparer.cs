@@ -9,11 +9,11 @@ namespace FileComparer.Logic
     /// </summary>
     public class FileInfoComparer : IEqualityComparer<FileInfo>
     {
-        private bool isComparerContentAndLength;
+        private bool isCompareNameOnly;
         public FileInfoComparer() { }
-        public FileInfoComparer(bool isComparerContentAndLength)
+        public FileInfoComparer(bool isCompareNameOnly)
         {
-            this.isComparerContentAndLength = isComparerContentAndLength;
+            this.isCompareNameOnly = isCompareNameOnly;
         }
         public bool Equals(FileInfo firstFile, FileInfo secondFile)
         {
@@ -21,7 +21,7 @@ namespace FileComparer.Logic
             if (!firstFile.Name.Equals(secondFile.Name))
                 return false;
             // When the flag is true, a matching name alone makes two files equal.
-            if (isComparerContentAndLength)
+            if (isCompareNameOnly)
             {
                 return true;
             }
@@ -29,7 +29,7 @@ namespace FileComparer.Logic
             if (firstFile.Length != secondFile.Length)
                 return false;
             using (var first = firstFile.OpenRead())
-            using (var secode = secondFile.OpenRead())
+            using (var second = secondFile.OpenRead())
             {
                 // Reads one byte at a time from each file until the first difference is found.
                 for (long i = 0; i < first.Length; i++)
@@ -37,7 +37,7 @@ namespace FileComparer.Logic
                     byte[] a = new byte[1];
                     first.Read(a, 0, 1);
                     byte[] b = new byte[1];
-                    secode.Read(b, 0, 1);
+                    second.Read(b, 0, 1);
                     if (a[0] != b[0])
                         return false;
                 }
