@@ -30,10 +30,9 @@ namespace FileComparer
         private Button btnOldBack;
         private Button btnNewBack;
         /// <summary>
-        /// Shared logic instance used for listing folders and for both exports; the export handlers
-        /// also declare a local FileComparer, so they reach this one through this.FileComparer.
+        /// Shared logic instance used for listing folders and for both exports.
         /// </summary>
-        private readonly FileComparerLogic FileComparer = new FileComparerLogic();
+        private readonly FileComparerLogic fileComparerLogic = new FileComparerLogic();
         private System.ComponentModel.IContainer components = null;
         #region 窗体
 
@@ -94,7 +93,7 @@ namespace FileComparer
 
                     // Old and new roots, the chosen output folder and the two comparers travel
                     // together in one Parameter object.
-                    this.FileComparer.GetUpdateFolder(new Parameter(new DirectoryInfo(OldPath), new DirectoryInfo(NewPath),SavePath, DirComparer, FileComparer));
+                    this.fileComparerLogic.GetUpdateFolder(new Parameter(new DirectoryInfo(OldPath), new DirectoryInfo(NewPath),SavePath, DirComparer, FileComparer));
                     MessageBox.Show("导出成功!");
                 }
             }
@@ -130,7 +129,7 @@ namespace FileComparer
                     var DirComparer = new DirectoryInfoComparer();
                     var FileComparer = new FileInfoComparer(true);
 
-                    this.FileComparer.GetDeleteFolder(new Parameter(new DirectoryInfo(OldPath), new DirectoryInfo(NewPath), SavePath, DirComparer, FileComparer));
+                    this.fileComparerLogic.GetDeleteFolder(new Parameter(new DirectoryInfo(OldPath), new DirectoryInfo(NewPath), SavePath, DirComparer, FileComparer));
 
                     MessageBox.Show("删除目录导出成功！");
                 }
@@ -178,7 +177,7 @@ namespace FileComparer
         /// </summary>
         protected IList<ListViewItem> GetListViewItems(string path)
         {
-            var FolderItem = this.FileComparer.GetFolder(path);
+            var FolderItem = this.fileComparerLogic.GetFolder(path);
 
             IList<ListViewItem> items = new List<ListViewItem>();
             var Folders = FolderItem.Folders;
@@ -280,14 +279,14 @@ namespace FileComparer
         {
             try
             {
-                var parentPath = txtOldPath.Text.Trim();
-                if (!string.IsNullOrEmpty(parentPath))
+                var path = txtOldPath.Text.Trim();
+                if (!string.IsNullOrEmpty(path))
                 {
-                    var newPath = GetParentPath(parentPath);
-                    if (!string.IsNullOrEmpty(newPath))
+                    var parentPath = GetParentPath(path);
+                    if (!string.IsNullOrEmpty(parentPath))
                     {
-                        FillListView(listViewOldFiles, newPath);
-                        txtOldPath.Text = newPath;
+                        FillListView(listViewOldFiles, parentPath);
+                        txtOldPath.Text = parentPath;
                     }
                 }
             }
@@ -300,15 +299,15 @@ namespace FileComparer
         {
             try
             {
-                var parentPath = txtNewPath.Text.Trim();
-                if (!string.IsNullOrEmpty(parentPath))
+                var path = txtNewPath.Text.Trim();
+                if (!string.IsNullOrEmpty(path))
                 {
 
-                    var newPath = GetParentPath(parentPath);
-                    if (!string.IsNullOrEmpty(newPath))
+                    var parentPath = GetParentPath(path);
+                    if (!string.IsNullOrEmpty(parentPath))
                     {
-                        FillListView(listViewNewFiles, newPath);
-                        txtNewPath.Text = newPath;
+                        FillListView(listViewNewFiles, parentPath);
+                        txtNewPath.Text = parentPath;
                     }
                 }
             }
