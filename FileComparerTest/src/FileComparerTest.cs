@@ -37,14 +37,14 @@ namespace FileComparer.Test
         {
             // The target folder must already exist; FileInfo.Create throws
             // DirectoryNotFoundException otherwise, and the run stops at the first file.
-            string newPath = @"C:\Documents and Settings\Administrator\桌面\新建文件夹\Test\old";
+            string oldPath = @"C:\Documents and Settings\Administrator\桌面\新建文件夹\Test\old";
             int i = 0;
 
             while (i < 10000)
             {
                 // Names run 0.txt to 9999.txt with no padding, matching CreateNewFile so each old
                 // file pairs with the new file of the same name.
-                FileInfo myFileInfo = new FileInfo(newPath + @"\" + i + ".txt");
+                FileInfo myFileInfo = new FileInfo(oldPath + @"\" + i + ".txt");
 
                 // An existing file is deleted and then created again, so a rerun always rewrites
                 // the whole set instead of failing on files left behind.
