@@ -219,12 +219,12 @@ namespace FileComparer
             try
             {
                 // Throws when nothing is selected; the catch below then shows the message.
-                string newPath = listViewOldFiles.SelectedItems[0].SubItems[3].Text;
+                string folderPath = listViewOldFiles.SelectedItems[0].SubItems[3].Text;
                 // An empty path means a file row, which is ignored.
-                if (!string.IsNullOrEmpty(newPath))
+                if (!string.IsNullOrEmpty(folderPath))
                 {
-                    FillListView(listViewOldFiles, newPath);
-                    txtOldPath.Text = newPath;
+                    FillListView(listViewOldFiles, folderPath);
+                    txtOldPath.Text = folderPath;
                 }
             }
             catch (Exception ex)
@@ -236,11 +236,11 @@ namespace FileComparer
         {
             try
             {
-                string newPath = listViewNewFiles.SelectedItems[0].SubItems[3].Text;
-                if (!string.IsNullOrEmpty(newPath))
+                string folderPath = listViewNewFiles.SelectedItems[0].SubItems[3].Text;
+                if (!string.IsNullOrEmpty(folderPath))
                 {
-                    FillListView(listViewNewFiles, newPath);
-                    txtNewPath.Text = newPath;
+                    FillListView(listViewNewFiles, folderPath);
+                    txtNewPath.Text = folderPath;
                 }
             }
             catch (Exception ex)
