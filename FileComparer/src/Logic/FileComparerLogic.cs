@@ -30,9 +30,7 @@ namespace FileComparer.Logic
                 {
                     path += "/";
                 }
-                var dir = new DirectoryInfo(@path);
-                var fol = new Folder(dir);
-                return fol;
+                return new Folder(new DirectoryInfo(path));
             }
             else
             {
